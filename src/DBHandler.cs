@@ -233,7 +233,12 @@ public class DBHandler : MonoBehaviour {
     }
     public static int GetDrugNum()
     {
-        return 25252525;
+        string key = "DrugNum";
+        if (ExtendPrefs.HasKey(key))
+        {
+            return ExtendPrefs.GetInt(key);
+        }
+        return 0;
     }
     public static void SetNextDrugTime(int time)
     {
