@@ -80,3 +80,34 @@ public static class Play
         return Lines(output, name).LastOrDefault();
     }
 }
+
+/// <summary>The player's own start and commands in the test process, for the calls that no scene
+/// makes; the start settings and the console are given back at the end.</summary>
+public sealed class InProcess : IDisposable
+{
+    private readonly StringWriter m_Output = new StringWriter();
+    private readonly TextWriter m_Console = Console.Out;
+    private readonly string m_System = SystemInfo.operatingSystem;
+
+    public InProcess(string prefs, params string[] options)
+    {
+        PlayerPrefs.Save();
+        Console.SetOut(m_Output);
+        Player.Program.Start(new[] { "--prefs", prefs }.Concat(options).ToArray());
+    }
+
+    public string Output { get { return m_Output.ToString(); } }
+
+    public void Do(string commands)
+    {
+        foreach (string line in commands.Split('\n')) Player.Program.Command(line);
+    }
+
+    public void Dispose()
+    {
+        Console.SetOut(m_Console);
+        SystemInfo.operatingSystem = m_System;
+        Screen.width = 640;
+        Screen.height = 1136;
+    }
+}
