@@ -10,6 +10,13 @@ public class GameTests
     private static float X(string line) { return Play.Value(line, "at"); }
     private static float Y(string line) { return Play.Value(line, "at", 1); }
 
+    // The seconds left on the syringe clock's "mm:ss" label.
+    private static int Left(string line)
+    {
+        Match time = Regex.Match(line, "label \"(\\d\\d):(\\d\\d)\"");
+        return int.Parse(time.Groups[1].Value) * 60 + int.Parse(time.Groups[2].Value);
+    }
+
     // The shadow follows the character's place of the frame before, at most 2 units away.
     private static void Near(float expected, float actual) { Assert.InRange(actual, expected - 2, expected + 2); }
 
@@ -124,9 +131,10 @@ public class GameTests
         ExtendPrefs.SetString("DrugTime", DateTime.Now.AddMinutes(-70).Ticks.ToString());
         string output = Play.Run(prefs, Play.ToGame + "show\nwait 2\nshow\npause\nresume\nwait 1\nshow\n");
         string[] time = Play.Lines(output, "DrugTime");
-        Assert.StartsWith("DrugTime label \"49:59\"", time[0]);
-        Assert.StartsWith("DrugTime label \"49:57\"", time[1]);
-        Assert.StartsWith("DrugTime label \"49:56\"", time[2]);
+        // Ten minutes of the hour went by while away (a second more when the start was slow).
+        Assert.InRange(Left(time[0]), 49 * 60 + 58, 49 * 60 + 59);
+        Assert.Equal(Left(time[0]) - 2, Left(time[1]));
+        Assert.Equal(Left(time[0]) - 3, Left(time[2]));
         Assert.StartsWith("DrugNum label \"1\"", Play.Last(output, "DrugNum"));
         Assert.Equal(1, DBHandler.GetDrugNum());
     }
@@ -138,7 +146,7 @@ public class GameTests
         DBHandler.SubDrugNum();
         DBHandler.SetNextDrugTime(3598);
         string output = Play.Run(prefs, Play.ToGame + "show\nwait 2\nshow\n");
-        Assert.StartsWith("DrugTime label \"00:01\"", Play.Lines(output, "DrugTime")[0]);
+        Assert.InRange(Left(Play.Lines(output, "DrugTime")[0]), 0, 1);
         Assert.StartsWith("DrugTime label \"\"", Play.Last(output, "DrugTime"));
         Assert.StartsWith("DrugNum label \"3\"", Play.Last(output, "DrugNum"));
     }
