@@ -100,7 +100,8 @@ public class SoundPlayer
         double delaytime = AudioSettings.dspTime + time;
 
         //再生
-        audioSource.PlayOneShot(info.clip);
+        audioSource.clip = info.clip;
+        audioSource.Play();
         audioSource.SetScheduledEndTime(delaytime); 
 
         return true;
