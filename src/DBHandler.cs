@@ -177,10 +177,13 @@ public class DBHandler : MonoBehaviour {
 
         return 0;
     }
-    public static void SetDrugTime()
+    /// <summary>
+    /// Stamps now, set back by the seconds of the hour that have already gone by.
+    /// </summary>
+    public static void SetDrugTime(int passTime = 0)
     {
         string key = "DrugTime";
-        ExtendPrefs.SetString(key, System.DateTime.Now.Ticks.ToString());
+        ExtendPrefs.SetString(key, System.DateTime.Now.AddSeconds(-passTime).Ticks.ToString());
         ExtendPrefs.Save();
     }
     public static string GetDrugTime()

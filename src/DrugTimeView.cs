@@ -73,7 +73,7 @@ public class DrugTimeView : MonoBehaviour
     void Update()
     {
         // Counts once per real second while below the cap, and saves progress each tick so a
-        // restart can go on from it.
+        // restart, and InjectionManager's hour, go on from it.
         if (DBHandler.GetDrugNum() != 3)
         {
             m_CountTime += Time.deltaTime;
@@ -90,6 +90,7 @@ public class DrugTimeView : MonoBehaviour
                 LabelUpdate();
 
                 DBHandler.SetNextDrugTime(m_NextCreateTime);
+                DBHandler.SetDrugTime(m_NextCreateTime);
             }
         }
         else //満タンだった場合表示消去

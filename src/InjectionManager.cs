@@ -45,7 +45,8 @@ public class InjectionManager : MonoBehaviour
         }
 
         //今回のアプリ起動時間を保存する
-        DBHandler.SetDrugTime();
+        // Set back by the part of the hour that DrugTimeView goes on from, so Update's hour ends with its own.
+        DBHandler.SetDrugTime((DBHandler.GetNextDrugTime() + sub) % 3600);
     }
 
     void Update()
@@ -53,6 +54,10 @@ public class InjectionManager : MonoBehaviour
         //1時間経過、注射器が増える
         if (GetTimeSub() >= 3600)
         {
+            // DrugTimeView counts the same hour: it starts again from this syringe and adds none of its own.
+            DBHandler.SetNextDrugTime(0);
+            DrugTimeView.SetCreateTime(0);
+            DrugTimeView.Init();
             DBHandler.AddDrugNum();
             DBHandler.SetDrugTime();
             DrugNumView.LabelUpdate();
@@ -119,7 +124,7 @@ public class InjectionManager : MonoBehaviour
             }
 
             //今回のアプリ起動時間を保存する
-            DBHandler.SetDrugTime();
+            DBHandler.SetDrugTime((DBHandler.GetNextDrugTime() + sub) % 3600);
             DrugTimeView.Init();
         }
     }

@@ -152,6 +152,40 @@ public class GameTests
     }
 
     [Fact]
+    public void TheRealClockAndTheCountdownShareOneHourAcrossAStartAndAResume()
+    {
+        string prefs = Play.Opened();
+        for (int i = 0; i < 3; i++) DBHandler.SubDrugNum();
+        DBHandler.SetNextDrugTime(3597);
+        using InProcess game = new InProcess(prefs);
+        // At the start the real clock goes on from the countdown's part hour, and its syringe
+        // starts the countdown again.
+        game.Do(Play.ToGame);
+        System.Threading.Thread.Sleep(3000);
+        game.Do("wait 0.02\nshow");
+        Assert.Equal(1, DBHandler.GetDrugNum());
+        Assert.StartsWith("DrugTime label \"59:59\"", Play.Last(game.Output, "DrugTime"));
+
+        // A resume keeps the part hour too.
+        game.Do("pause");
+        DBHandler.SetNextDrugTime(3598);
+        game.Do("resume");
+        System.Threading.Thread.Sleep(2000);
+        game.Do("wait 0.02");
+        Assert.Equal(2, DBHandler.GetDrugNum());
+
+        // The countdown's own syringe starts the real clock's hour again: one syringe, not two.
+        game.Do("pause");
+        DBHandler.SetNextDrugTime(3599);
+        DBHandler.SubDrugNum();
+        game.Do("resume\nwait 1.1");
+        Assert.Equal(2, DBHandler.GetDrugNum());
+        System.Threading.Thread.Sleep(1500);
+        game.Do("wait 0.02");
+        Assert.Equal(2, DBHandler.GetDrugNum());
+    }
+
+    [Fact]
     public void EvolutionFadesToTheNextStageAndCarriesTheOverflow()
     {
         string prefs = Play.Opened();
