@@ -285,8 +285,7 @@ public class CharaManager : MonoBehaviour {
 		CharaWait.SpriteChange();
 		m_TimeCount = 0.0f;
 		m_FadeCount = 0;
-		// Move in 30-frame steps toward (0, -100) before the fade begins; Evolve moves for 31
-		// frames, overshooting by one step.
+		// Move in 30-frame steps to (0, -100) before the fade begins.
 		m_MovePos.x = (0 - transform.localPosition.x) / 30.0f;
 		m_MovePos.y = (-100.0f - transform.localPosition.y) / 30.0f;
 		transform.localRotation = new Quaternion(0.0f, 0.0f, 0.0f, 0.0f);
@@ -299,7 +298,7 @@ public class CharaManager : MonoBehaviour {
 	/// </summary>
 	private void Evolve() {
 		// Counts frames, not seconds, so the timing depends on the frame rate.
-		if (m_TimeCount <= 30) {
+		if (m_TimeCount < 30) {
 			m_TimeCount++;
 			transform.localPosition += new Vector3(m_MovePos.x, m_MovePos.y);
 		} else {

@@ -196,7 +196,7 @@ public class GameTests
         Assert.StartsWith("Chara sprite chara01_wait01", chara[1]);
         Assert.True(Play.Value(chara[1], "alpha") < 1);
         Assert.StartsWith("Chara sprite chara02_wait01", chara[2]);
-        Assert.Equal(-103.33f, Y(chara[2]), 2);
+        Assert.Equal(-100f, Y(chara[2]), 2);
         Assert.StartsWith("EvolveText0 label \"Stage 1 speech, line 1.\"", Play.Last(output, "EvolveText0"));
         Assert.StartsWith("EvolveText1 label \"Stage 1 speech, line 2.\"", Play.Last(output, "EvolveText1"));
         Assert.Single(Play.Lines(output, "EvolveTap"));
