@@ -262,9 +262,10 @@ public class CharaManager : MonoBehaviour {
 	/// </summary>
 	private void TakeOverEvolveSlider() {
 		// Carries overflow into the next character's scale by whole feeds: gauge 1.15 with step
-		// 0.05 keeps 3 feeds; with a new step of 0.1 that gives 0.3.
+		// 0.05 keeps 3 feeds; with a new step of 0.1 that gives 0.3. Rounded, as the summed
+		// gauge may fall just short of a whole feed.
 		m_EvolveNum -= 1.0f;
-		int i = (int)(m_EvolveNum / m_AddEvolve);
+		int i = (int)(m_EvolveNum / m_AddEvolve + 0.5f);
 		if (!DBHandler.IsEndingGet(1)) {
 			m_AddEvolve = 1.0f / m_ExcelData[m_CharaID+1].EXP1;
 		} else {
