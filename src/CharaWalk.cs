@@ -283,6 +283,7 @@ public class CharaWalk : MonoBehaviour {
 				// One in three arrivals rests for another 120 frames before the next point.
 				int r = Random.Range(0, 3);
 				if (r == 1){
+					m_ReposeFlg = true;
 					// If the rest is on the last point, the route is reset so a new one is chosen
 					// later.
 					if(m_MoveList.Count == m_MovePattern + 1){
@@ -290,7 +291,6 @@ public class CharaWalk : MonoBehaviour {
 					}
 					CharaManager.SetCharaMode("Wait");
 					m_WaitCount = 0;
-					m_ReposeFlg = true;
 					return;
 				}else{
 					m_MovePattern++;
