@@ -85,10 +85,10 @@ public class IconInit : MonoBehaviour
 			plugin.CallStatic("activateGF",activity,false,true,true);
 	    }
 
-		// Pausing uses the handles set by Init or an earlier resume; if neither ran they are null
-		// here.
+		// Pausing uses the handles set by Init or an earlier resume; a copy that had neither
+		// leaves the stop to the instance that ran Init.
 		if (pauseStatus) {
-			plugin.CallStatic("stopIconAd",activity);
+			if (plugin != null) plugin.CallStatic("stopIconAd",activity);
 		} else {
 			unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 			activity=unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
