@@ -335,7 +335,7 @@ public class DBHandler : MonoBehaviour {
     }
     /// <summary>
     /// Talk unlocks are bit flags: ids 0-31 go in CharaTalk{id}, and ids 32-63 go in
-    /// CharaTalk{id}_2. Ids of 64 or more change nothing once the first key exists.
+    /// CharaTalk{id}_2. Ids of 64 or more set no flag.
     /// </summary>
     public static void TalkGet(int charaID, int talkID)
     {
@@ -365,7 +365,9 @@ public class DBHandler : MonoBehaviour {
         }
         else
         {
-            ExtendPrefs.SetInt(key, (1 << (talkID)));
+            // The first key is made empty, then the id goes where the branch above puts it.
+            ExtendPrefs.SetInt(key, 0);
+            TalkGet(charaID, talkID);
         }
     }
     public static float GetTalkPercent(int charaID, int talkSize)
