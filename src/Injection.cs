@@ -55,11 +55,10 @@ public class Injection : MonoBehaviour
         m_InjStartFlg = false;
         CharaInjection.InjectionEnd();
 
-        Singleton<SoundPlayer>.instance.PlaySE("SE_Drug");
-
 		//図鑑から見ている時
 		if (Application.loadedLevelName.Equals("PictureDetail"))
         {
+            Singleton<SoundPlayer>.instance.PlaySE("SE_Drug");
 			return;
 		}
         // The count is checked again because it may have changed during the 30 frames.
