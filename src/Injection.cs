@@ -107,7 +107,6 @@ public class Injection : MonoBehaviour
 
         instance.m_InjStartFlg = true;
         instance.m_Move.x = ((pos.x + (scale.x / 2)) - instance.transform.localPosition.x) / 30.0f;
-        // Uses scale.x for the y target as well; only character 1 has x set equal to y.
-        instance.m_Move.y = ((pos.y + (scale.x / 2)) - instance.transform.localPosition.y) / 30.0f;
+        instance.m_Move.y = ((pos.y + (scale.y / 2)) - instance.transform.localPosition.y) / 30.0f;
     }
 }
