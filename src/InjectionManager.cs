@@ -45,7 +45,8 @@ public class InjectionManager : MonoBehaviour
         }
 
         //今回のアプリ起動時間を保存する
-        // Set back by the part of the hour that DrugTimeView goes on from, so Update's hour ends with its own.
+        // Set back by the part of the hour that DrugTimeView goes on from, so Update's hour ends
+        // with its own.
         DBHandler.SetDrugTime((DBHandler.GetNextDrugTime() + sub) % 3600);
     }
 
@@ -54,7 +55,8 @@ public class InjectionManager : MonoBehaviour
         //1時間経過、注射器が増える
         if (GetTimeSub() >= 3600)
         {
-            // DrugTimeView counts the same hour: it starts again from this syringe and adds none of its own.
+            // DrugTimeView counts the same hour: it starts again from this syringe and adds none of
+            // its own.
             DBHandler.SetNextDrugTime(0);
             DrugTimeView.SetCreateTime(0);
             DrugTimeView.Init();
