@@ -200,14 +200,14 @@ public class DBHandler : MonoBehaviour {
         string key = "DrugNum";
         if (ExtendPrefs.HasKey(key))
         {
-            int feedNum = ExtendPrefs.GetInt(key);
-            feedNum++;
+            int drugNum = ExtendPrefs.GetInt(key);
+            drugNum++;
             // Capped at 3. A missing key starts at 1.
-            if (feedNum > 3)
+            if (drugNum > 3)
             {
-                feedNum = 3;
+                drugNum = 3;
             }
-            ExtendPrefs.SetInt(key, feedNum);
+            ExtendPrefs.SetInt(key, drugNum);
         }
         else
         {
@@ -220,13 +220,13 @@ public class DBHandler : MonoBehaviour {
         string key = "DrugNum";
         if (ExtendPrefs.HasKey(key))
         {
-            int feedNum = ExtendPrefs.GetInt(key);
-            feedNum--;
-            if (feedNum < 0)
+            int drugNum = ExtendPrefs.GetInt(key);
+            drugNum--;
+            if (drugNum < 0)
             {
-                feedNum = 0;
+                drugNum = 0;
             }
-            ExtendPrefs.SetInt(key, feedNum);
+            ExtendPrefs.SetInt(key, drugNum);
         }
         else
         {
@@ -376,17 +376,17 @@ public class DBHandler : MonoBehaviour {
 
         if (ExtendPrefs.HasKey(key) == true)
         {
-            int num = ExtendPrefs.GetInt(key);
-            int lockNum = 0;
+            int unlockFlg = ExtendPrefs.GetInt(key);
+            int unlockNum = 0;
             // A size of 25 counts only bits 0-24 of the first key. Any other size counts all 64
             // bits across both keys. If the first key is missing, the result is 0.
             if (talkSize == 25)
             {
                 for (int i = 0; i < 25; i++)
                 {
-                    if ((num & (1 << (i))) != 0)
+                    if ((unlockFlg & (1 << (i))) != 0)
                     {
-                        lockNum++;
+                        unlockNum++;
                     }
                 }
             }
@@ -394,20 +394,20 @@ public class DBHandler : MonoBehaviour {
             {
                 for (int i = 0; i < 32; i++)
                 {
-                    if ((num & (1 << (i))) != 0)
+                    if ((unlockFlg & (1 << (i))) != 0)
                     {
-                        lockNum++;
+                        unlockNum++;
                     }
                 }
                 key = key + "_2";
                 if (ExtendPrefs.HasKey(key))
                 {
-                    num = ExtendPrefs.GetInt(key);
+                    unlockFlg = ExtendPrefs.GetInt(key);
                     for (int i = 0; i < 32; i++)
                     {
-                        if ((num & (1 << (i))) != 0)
+                        if ((unlockFlg & (1 << (i))) != 0)
                         {
-                            lockNum++;
+                            unlockNum++;
                         }
                     }
                 }
@@ -415,7 +415,7 @@ public class DBHandler : MonoBehaviour {
 
             // Percent of talkSize, for example 10 of 25 gives 40. This is float division, so a
             // size of 0 yields infinity or NaN instead of throwing.
-            return (100f * lockNum / talkSize);
+            return (100f * unlockNum / talkSize);
         }
         return 0;
 
