@@ -92,7 +92,7 @@ public class CharaManager : MonoBehaviour {
 
 		if(m_CharaID == 0 && DBHandler.IsEndingGet(1) && m_EvolveNum == 0.0f && !DBHandler.IsAfterEndingReviewLooked()){
 			NativePlugin.ReviewAlert();
-			DBHandler.AfterEngingReviewLooked();
+			DBHandler.AfterEndingReviewLooked();
 		}
 
 	}

@@ -441,7 +441,7 @@ public class DBHandler : MonoBehaviour {
     /// エンディングを見たときに＋１
     /// epsiodeReviewが＋されたら＋１
     /// </summary> 
-    public static void AfterEngingReviewLooked()
+    public static void AfterEndingReviewLooked()
     {
         // A missing key is written as 0, not 1, so the first call only creates it.
         string key = "ReviewCount";

@@ -81,7 +81,7 @@ public class DBHandlerTests
         DBHandler.AddEndingLookCount();
         Assert.Equal(1, DBHandler.GetEndingLookCount());
         Assert.False(DBHandler.IsAfterEndingReviewLooked());
-        DBHandler.AfterEngingReviewLooked();
+        DBHandler.AfterEndingReviewLooked();
         Assert.True(DBHandler.IsAfterEndingReviewLooked());
         DBHandler.AddEndingLookCount();
         Assert.False(DBHandler.IsAfterEndingReviewLooked());
