@@ -69,14 +69,13 @@ public class InjectionManager : MonoBehaviour
     //2つの時間差を返す
     private int GetTimeSub()
     {
-        string score = DBHandler.GetDrugTime();
-        long num;
+        string drugTime = DBHandler.GetDrugTime();
         // The stored value is DateTime ticks as text; ToInt64 throws if it is not numeric.
-        num = System.Convert.ToInt64(score);
-        System.DateTime timeNum = new System.DateTime(num);
+        long ticks = System.Convert.ToInt64(drugTime);
+        System.DateTime drugDateTime = new System.DateTime(ticks);
 
         //今の時間
-        m_TimeSpan = System.DateTime.Now.Subtract(timeNum);
+        m_TimeSpan = System.DateTime.Now.Subtract(drugDateTime);
 
         // Total elapsed seconds. Example: 1 day 2 h 3 min 4 s gives 86400+7200+180+4 = 93784.
         return m_TimeSpan.Seconds + (m_TimeSpan.Minutes * 60) + (m_TimeSpan.Hours * 3600) + (m_TimeSpan.Days * 86400); 
