@@ -25,11 +25,11 @@ public class RectSet : MonoBehaviour {
 	{
 		// portrait swaps w and h, so the design area is always compared in the screen's
 		// orientation.
-		float vw = (float)( portrait ? h : w );
-		float vh = (float)( portrait ? w : h );
+		float vw = portrait ? h : w;
+		float vh = portrait ? w : h;
 
 		float pa = vw / vh;
-		float va = (float)Screen.width / (float)Screen.height;
+		float va = (float)Screen.width / Screen.height;
 
 		// da below 1 means the screen is taller than the design, leaving bars above and below. For
 		// 640x1136 on 1080x2160: da≈0.887, scale 1.6875, offset.y≈121.5.
@@ -44,7 +44,7 @@ public class RectSet : MonoBehaviour {
 			r.height = da;
 
 			//スケールの計算
-			instance._scale = (float)Screen.width / vw;
+			instance._scale = Screen.width / vw;
 		} else {
 			// The screen is wider instead: inverting gives the used width fraction, and height
 			// fills the screen.
@@ -56,7 +56,7 @@ public class RectSet : MonoBehaviour {
 			r.height = 1f;
 
 			//スケールの計算
-			instance._scale = (float)Screen.height / vh;
+			instance._scale = Screen.height / vh;
 		}
 		instance._offset.x = ( r.x * Screen.width );
 		instance._offset.y = ( r.y * Screen.height );
@@ -69,8 +69,7 @@ public class RectSet : MonoBehaviour {
 	{
 		// Calc must have run first. Design coordinates become pixels as offset + value*scale;
 		// x=500 at scale 1.6875 and offset 0 gives 843.75.
-		Rect r = new Rect( instance._offset.x + x * instance._scale, instance._offset.y + y * instance._scale, width * instance._scale, height * instance._scale );
-		return r;
+		return new Rect( instance._offset.x + x * instance._scale, instance._offset.y + y * instance._scale, width * instance._scale, height * instance._scale );
 	}
 
 	public static Rect GetRect( Rect rect )
@@ -84,8 +83,7 @@ public class RectSet : MonoBehaviour {
 	public static Rect GetRectHalf( float x, float y, float width, float height )
 	{
 		// The same mapping with every component halved, offset included.
-		Rect r = new Rect(( instance._offset.x + x * instance._scale ) / 2, ( instance._offset.y + y * instance._scale ) / 2, width * instance._scale /2, height * instance._scale / 2 );
-		return r;
+		return new Rect(( instance._offset.x + x * instance._scale ) / 2, ( instance._offset.y + y * instance._scale ) / 2, width * instance._scale /2, height * instance._scale / 2 );
 	}
 
 	public static Rect GetRectHalf( Rect rect )
