@@ -26,8 +26,7 @@ public class EndingSelectBtn : MonoBehaviour
         }
 
         // The gauge and the character are reset before the fade, so the next game starts fresh.
-        float evolve = 0.0f;
-        DBHandler.SetEvolveGauge(evolve);
+        DBHandler.SetEvolveGauge(0.0f);
         DBHandler.ResetCharaID();
 
         Fade.FadeOut(0.04f, "Ending", Color.black);
