@@ -57,11 +57,11 @@ public class IconInit : MonoBehaviour
 		// RectSet in the scene.
 		RectSet.Calc(640, 1136, false);
 		// Top-right corner, in 640x1136 design pixels.
-		UnityEngine.Rect Rs = new Rect(500, 30, 128, 128); // 右上
+		UnityEngine.Rect designRect = new Rect(500, 30, 128, 128); // 右上
 
-		UnityEngine.Rect rs = RectSet.GetRect(Rs);
+		UnityEngine.Rect screenRect = RectSet.GetRect(designRect);
 		// The plugin takes whole pixels, so the mapped rect is truncated.
-		plugin.CallStatic("setIconAd",activity, (int)rs.width, (int)rs.height, (int)rs.x,(int)rs.y);
+		plugin.CallStatic("setIconAd",activity, (int)screenRect.width, (int)screenRect.height, (int)screenRect.x,(int)screenRect.y);
 		plugin.CallStatic("loadIconAd",activity);
         }
 	}
