@@ -1,4 +1,4 @@
-// Jobs 14 and 15: the picture book and the picture detail, played through the player.
+// The picture book and the picture detail, played through the player.
 using UnityEngine;
 using Xunit;
 

@@ -1,5 +1,5 @@
-// Job 22, the calls that no scene makes, and the button pulse and the Ending button's reset of job
-// 18, each run in the test process through the player's own start and scenes.
+// The calls that no scene makes, and the button pulse and the Ending button's reset, each run in
+// the test process through the player's own start and scenes.
 using System.Linq;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// The DBHandler rules that the jobs rest on, through ExtendPrefs and the prefs file.
+// The DBHandler rules that the game rests on, through ExtendPrefs and the prefs file.
 using UnityEngine;
 using Xunit;
 

@@ -1,5 +1,5 @@
-// Jobs 4 to 9: the character in the Game scene (idle, walking, talk, feed, injection, syringes over
-// time, evolution), played through the player.
+// The character in the Game scene (idle, walking, talk, feed, injection, syringes over time,
+// evolution), played through the player.
 using System;
 using System.Text.RegularExpressions;
 using UnityEngine;

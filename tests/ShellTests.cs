@@ -1,5 +1,5 @@
-// Jobs 16 to 21: the info panel, sound, buttons, the Android ads and back key, and saving, played
-// through the player.
+// The info panel, sound, buttons, the Android ads and back key, and saving, played through the
+// player.
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;

@@ -1,5 +1,5 @@
-// Jobs 1 to 3: the Title, the opening story event and the first-launch help, played through the
-// player from a fresh prefs file.
+// The Title, the opening story event and the first-launch help, played through the player from a
+// fresh prefs file.
 using UnityEngine;
 using Xunit;
 

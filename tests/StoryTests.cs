@@ -1,4 +1,4 @@
-// Jobs 10 to 13: the story evolutions, the endings and the Ending scene, played through the player.
+// The story evolutions, the endings and the Ending scene, played through the player.
 using UnityEngine;
 using Xunit;
 
